@@ -1,0 +1,42 @@
+using Zalvotia.Ics.Helmet.Records.Etos;
+using Microsoft.AspNetCore.SignalR;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using System;
+using System.Threading.Tasks;
+using Volo.Abp.DependencyInjection;
+using Volo.Abp.EventBus.Distributed;
+
+namespace Zalvotia.Ics.Helmet.EventHandlers;
+
+public class HelmetRecordEtoDistributedEventHandler : IDistributedEventHandler<HelmetRecordEto>,
+    ITransientDependency
+{
+    private readonly IHubContext<HelmetHub> _hubContext;
+    private readonly ILogger<HelmetRecordEtoDistributedEventHandler> _logger;
+
+    public HelmetRecordEtoDistributedEventHandler(IHubContext<HelmetHub> hubContext,
+        ILogger<HelmetRecordEtoDistributedEventHandler> logger)
+    {
+        _hubContext = hubContext;
+        _logger = logger;
+    }
+
+    public async Task HandleEventAsync(HelmetRecordEto eventData)
+    {
+        var data = eventData;
+
+        if (data.ServerTime.AddSeconds(5) <= DateTime.Now)
+        {
+            return;
+        }
+        if (data.Lat <= 0 || data.Lng <= 100)
+        {
+            return;
+        }
+        await _hubContext.Clients.Group(data.DeviceNo)
+            .SendAsync("ReceiveHelmetRecord", data);
+
+
+    }
+}
