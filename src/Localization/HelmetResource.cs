@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.Helmet.Localization;
+
+public class HelmetResource
+{
+}
