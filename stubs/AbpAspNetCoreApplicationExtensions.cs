@@ -20,8 +20,8 @@ public static class AbpAspNetCoreApplicationExtensions
         return context.ServiceProvider.GetRequiredService<IWebHostEnvironment>();
     }
 
-    public static IApplicationBuilder UseConfiguredEndpoints(this IApplicationBuilder app, Action<IEndpointRouteBuilder> configure)
+    public static void UseConfiguredEndpoints(this IApplicationBuilder app, Action<IEndpointRouteBuilder> configure)
     {
-        return app.UseEndpoints(configure);
+        app.UseEndpoints(configure);
     }
 }

@@ -11,9 +11,9 @@ public class AbpLocalizationOptions
 
 public class LocalizationResourceDictionary : Dictionary<Type, LocalizationResource>
 {
-    public LocalizationResource Add<TResource>()
+    public void Add<TResource>()
     {
-        return this[typeof(TResource)] = new LocalizationResource();
+        Add(typeof(TResource), new LocalizationResource());
     }
 
     public LocalizationResource Get<TResource>()
@@ -26,9 +26,8 @@ public class LocalizationResource
 {
     public List<Type> BaseResourceTypes { get; } = new List<Type>();
 
-    public LocalizationResource AddBaseTypes(params Type[] types)
+    public void AddBaseTypes(params Type[] types)
     {
         BaseResourceTypes.AddRange(types);
-        return this;
     }
 }
