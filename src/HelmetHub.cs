@@ -37,9 +37,12 @@ public class HelmetHub : AbpHub
         _dicConnectionImeis.AddOrUpdate(connectionId, imeis, (k, oldVal) => imeis);
     }
 
-    public Task UnRegister()
+    public async Task UnRegister()
     {
-        return Task.CompletedTask;
+        var connectionId = Context.ConnectionId;
+
+        await ClearConnectionImeisAsync(connectionId);
+        _dicConnectionImeis.TryRemove(connectionId, out _);
     }
 
     private async Task ClearConnectionImeisAsync(string connectionId)

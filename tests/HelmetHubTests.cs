@@ -3,6 +3,7 @@ using System.Threading.Channels;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.SignalR;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.EventBus.Distributed;
@@ -14,7 +15,7 @@ namespace Zalvotia.Ics.Helmet.Tests;
 public class HelmetHubTests
 {
     [Fact]
-    public async Task RegisteredClientGetsFreshRecordsInRangeOfItsDevices()
+    public async Task RegisteredClientGetsFreshRecordsInRangeOfItsDevicesUntilUnRegister()
     {
         await using var factory = new WebApplicationFactory<Program>();
         var server = factory.Server;
@@ -41,5 +42,11 @@ public class HelmetHubTests
         await PublishAsync("H2", 30, 0);
 
         Assert.Equal("H2", await received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(10)));
+
+        await connection.InvokeAsync("UnRegister");
+        await PublishAsync("H2", 30, 0);
+        await factory.Services.GetRequiredService<IHubContext<HelmetHub>>().Clients.All
+            .SendAsync("ReceiveHelmetRecord", new HelmetRecordEto { DeviceNo = "marker" });
+        Assert.Equal("marker", await received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(10)));
     }
 }
