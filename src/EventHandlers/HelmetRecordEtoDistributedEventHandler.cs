@@ -24,18 +24,16 @@ public class HelmetRecordEtoDistributedEventHandler : IDistributedEventHandler<H
 
     public async Task HandleEventAsync(HelmetRecordEto eventData)
     {
-        var data = eventData;
-
-        if (data.ServerTime.AddSeconds(5) <= DateTime.Now)
+        if (eventData.ServerTime.AddSeconds(5) <= DateTime.Now)
         {
             return;
         }
-        if (data.Lat <= 0 || data.Lng <= 100)
+        if (eventData.Lat <= 0 || eventData.Lng <= 100)
         {
             return;
         }
-        await _hubContext.Clients.Group(data.DeviceNo)
-            .SendAsync("ReceiveHelmetRecord", data);
+        await _hubContext.Clients.Group(eventData.DeviceNo)
+            .SendAsync("ReceiveHelmetRecord", eventData);
 
 
     }
