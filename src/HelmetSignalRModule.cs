@@ -42,7 +42,6 @@ public class HelmetSignalRModule : AbpModule
     public override void OnPostApplicationInitialization(ApplicationInitializationContext context)
     {
         var app = context.GetApplicationBuilder();
-        var env = context.GetEnvironment();
         app.UseConfiguredEndpoints(endpoints =>
         {
             endpoints.MapHub<HelmetHub>("/ics-hubs/helmet", options =>

@@ -1,7 +1,6 @@
 // Stand-in for the application extensions of Volo.Abp.AspNetCore.
 using System;
 using Microsoft.AspNetCore.Builder;
-using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.DependencyInjection;
@@ -13,11 +12,6 @@ public static class AbpAspNetCoreApplicationExtensions
     public static IApplicationBuilder GetApplicationBuilder(this ApplicationInitializationContext context)
     {
         return context.ServiceProvider.GetRequiredService<IObjectAccessor<IApplicationBuilder>>().Value!;
-    }
-
-    public static IWebHostEnvironment GetEnvironment(this ApplicationInitializationContext context)
-    {
-        return context.ServiceProvider.GetRequiredService<IWebHostEnvironment>();
     }
 
     public static void UseConfiguredEndpoints(this IApplicationBuilder app, Action<IEndpointRouteBuilder> configure)
